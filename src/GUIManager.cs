@@ -33,9 +33,9 @@ public class GUIManager : MonoBehaviour {
 	
 	#region GUI Stuff														// GUI Manager Events
 	public void OnGameRestart(){
-		// Tries is not zeroed here, so OnTriesUpdate keeps adding to the earlier count.
 		gLevel=0;
 		gScore=0;
+		gTries=0;
 		scoreCount=0;
 		if (txtScore!=null){txtScore.text="0";}
 		if (txtLevel!=null){txtLevel.text="0";}

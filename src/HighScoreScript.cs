@@ -22,7 +22,7 @@ public class HighScoreScript : MonoBehaviour {
 		playerName=input.text;
 		submitHighScore();
 		GameManager.instance.playerName=playerName;
-		Application.LoadLevel("Leaderboard");
+		Application.LoadLevel("LeaderBoard");
 	}
 
 	void submitHighScore(){

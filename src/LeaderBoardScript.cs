@@ -7,6 +7,15 @@ public class LeaderBoardScript : MonoBehaviour {
 	public UILabel[] txtNames;
 	public UILabel[] txtScores;
 	
+	#region Callbacks and Messages										// Callbacks, events and messages
+	void OnEnable (){													// Called When Script is Enabled 
+		GameEventManager.ScoreReset += ResetNamesScores;
+	}
+	void OnDisable (){													// Called When Script is Disabled 
+		GameEventManager.ScoreReset -= ResetNamesScores;
+	}
+	#endregion
+	
 	// Use this for initialization
 	void Awake () {
 		string[] tempNames=new string[GameManager.instance.maxEntryCount];

@@ -151,11 +151,11 @@ public class Weapon : MonoBehaviour {
 
 					bonusHit.GetComponent<TextMesh>().text = "0";
 						// Distance in hundredths of a unit, rounded, with z dropped by Vector2:
-						// 0.012 gives 1 (bullseye), 0.018 gives 2 (great), any other value scores
-						// as good. Bonuses scale by game level.
+						// 0.012 or less gives 0 or 1 (bullseye), 0.018 gives 2 (great), any other
+						// value scores as good. Bonuses scale by game level.
 						hitDistance = Mathf.Round(Vector2.Distance(target.position, tfm.position)*100);
 					bonus = 0;
-					if (hitDistance == 1)
+					if (hitDistance <= 1)
 					{
 						bonus = GameManager.instance.bullsEyeScore * GameManager.instance.gameLevel;
 						GameEventManager.TriggerGameScoreUpdate(bonus);
