@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public static class Program {
 
-	static T Find<T>() where T : Component {
+	public static T Find<T>() where T : Component {
 		return Host.Objects.Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
 
@@ -58,7 +58,7 @@ public static class Program {
 	}
 
 	/// <summary>The messages that Unity and NGUI send a button that is pressed and released.</summary>
-	static void Press(GameButtons.ButtonType type) {
+	public static void Press(GameButtons.ButtonType type) {
 		GameObject button = Host.Objects.FirstOrDefault(go => go.GetComponent<GameButtons>() != null && go.GetComponent<GameButtons>().bType == type);
 		if (button == null) {
 			Console.WriteLine("no " + type + " button here");

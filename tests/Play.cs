@@ -31,9 +31,29 @@ public abstract class Play : IDisposable {
 		Host.Step();
 	}
 
-	protected static T Find<T>(string name = null) where T : Component {
-		return Host.Objects.Where(go => name == null || go.name == name).Select(go => go.GetComponent<T>()).First(c => c != null);
+	protected static T Find<T>(string name) where T : Component {
+		return Host.Objects.Single(go => go.name == name).GetComponent<T>();
 	}
 
 	protected static string Text(string name) { return Find<UILabel>(name).text; }
+
+	protected static int Darts { get { return Host.Objects.Count(go => go.name == "Dart(Clone)"); } }
+
+	/// <summary>The Game scene after the intro's GameManager, with the board held still so that the
+	/// targets stay at (400, 475), (575, 300), (400, 125), (225, 300) and the victim at (400, 300).</summary>
+	protected static GameBoard StartGame() {
+		Load("Logo");
+		Load("Game");
+		Host.Step();
+		GameBoard board = Program.Find<GameBoard>();
+		board.speedTarget = 0f;
+		Host.Run(1.8f);
+		return board;
+	}
+
+	/// <summary>A click, then a second for the dart to land and the throw delay to pass.</summary>
+	protected static void Throw(float x, float y) {
+		Host.Click(x, y);
+		Host.Run(1f);
+	}
 }
