@@ -155,8 +155,6 @@ namespace UnityEngine {
 			foreach (AnimationState s in states.Values) { s.enabled = false; }
 		}
 
-		public bool IsPlaying(string name) { return this[name] != null && this[name].enabled; }
-
 		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 
 		internal override Component Clone() {

@@ -60,7 +60,7 @@ namespace UnityEngine {
 		public Transform transform { get { return (Transform)components[0]; } }
 
 		/// <summary>Active itself, and every parent active too.</summary>
-		public bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public bool active {
 			get { return activeSelf; }
@@ -217,7 +217,7 @@ namespace UnityEngine {
 			if (newParent != null) { newParent.children.Add(this); }
 		}
 
-		public Transform root { get { return mParent == null ? this : mParent.root; } }
+		internal Transform root { get { return mParent == null ? this : mParent.root; } }
 
 		public Vector3 position {
 			get { return mParent == null ? localPosition : mParent.TransformPoint(localPosition); }

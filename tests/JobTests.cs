@@ -144,7 +144,7 @@ public class JobTests : Play {
 		Throw(400f, 300f);
 		Assert.Equal("13", Text("Tries"));
 		Animation face = Find<Animation>("Victim");
-		Assert.True(face.IsPlaying("Hurt1") || face.IsPlaying("Hurt2"));
+		Assert.True(face["Hurt1"].enabled || face["Hurt2"].enabled);
 		Assert.Contains("play Ouch", Printed);
 	}
 
@@ -154,7 +154,7 @@ public class JobTests : Play {
 		GameManager.instance.playerTries = 1;
 		Throw(400f, 300f);
 		Assert.Equal("Game Over!", Text("Message"));
-		Assert.True(Find<Animation>("Victim").IsPlaying("Laugh"));
+		Assert.True(Find<Animation>("Victim")["Laugh"].enabled);
 		Host.Run(3f);
 		Assert.NotEqual(Quaternion.identity.w, board.transform.rotation.w, 2);
 		Host.Run(3.2f);
@@ -182,13 +182,7 @@ public class JobTests : Play {
 	[Fact]
 	public void TypedNameIsSavedAndTheLeaderBoardLoads() {
 		Load("Logo");
-		Load("HighScores");
-		GameManager.instance.playerScore = 500;
-		Host.Step();
-		HighScoreScript highScores = Program.Find<HighScoreScript>();
-		highScores.input.text = "alice";
-		highScores.OnSubmit();
-		Host.Step();
+		Submit("alice", 500);
 		Assert.Equal("LeaderBoard", Application.loadedLevelName);
 		Assert.Equal("ALICE", Text("Name 1"));
 		Assert.Equal("500", Text("Score 1"));

@@ -51,6 +51,17 @@ public abstract class Play : IDisposable {
 		return board;
 	}
 
+	/// <summary>The HighScores scene after a game that scored score, and name typed there.</summary>
+	protected static void Submit(string name, int score) {
+		Load("HighScores");
+		GameManager.instance.playerScore = score;
+		Host.Step();
+		HighScoreScript highScores = Program.Find<HighScoreScript>();
+		highScores.input.text = name;
+		highScores.OnSubmit();
+		Host.Step();
+	}
+
 	/// <summary>A click, then a second for the dart to land and the throw delay to pass.</summary>
 	protected static void Throw(float x, float y) {
 		Host.Click(x, y);

@@ -5,16 +5,6 @@ using Xunit;
 /// <summary>The rules and branches that the jobs rest on.</summary>
 public class RuleTests : Play {
 
-	static void Submit(string name, int score) {
-		Load("HighScores");
-		GameManager.instance.playerScore = score;
-		Host.Step();
-		HighScoreScript highScores = Program.Find<HighScoreScript>();
-		highScores.input.text = name;
-		highScores.OnSubmit();
-		Host.Step();
-	}
-
 	[Fact]
 	public void HighScoreTableKeepsTheBestEightWithTiesAboveAndNamesUpperCase() {
 		for (int i = 0; i < 8; i++) {
