@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Single sound-effect player kept across scene loads; the latest instance to wake becomes
-/// instance.
+/// instance and an older one is destroyed.
 /// </summary>
 public class AudioManager : MonoBehaviour {
 	public static AudioManager instance=null;
@@ -22,6 +22,7 @@ public class AudioManager : MonoBehaviour {
 	#region Instance and Singleton									// Singleton Management
 	void Awake () {
 		
+		if (instance!=null){Destroy(instance.gameObject);}
 		instance=this;
 
 		DontDestroyOnLoad(instance);

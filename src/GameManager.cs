@@ -8,7 +8,8 @@ using System.Collections;
 public class GameManager : MonoBehaviour {
 
 	/// <summary>
-	/// Set in Awake, so the most recently awakened GameManager is the one referenced here.
+	/// Set in Awake, so the most recently awakened GameManager is the one referenced here; an older
+	/// one is destroyed.
 	/// </summary>
 	public static GameManager instance = null;
 
@@ -62,6 +63,7 @@ public class GameManager : MonoBehaviour {
 
 	void Awake () {
 
+		if (instance != null) { Destroy (instance.gameObject); }
 		instance = this;
 		// Keeps this object through Application.LoadLevel, so score, level and tries survive scene
 		// changes.

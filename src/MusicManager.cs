@@ -31,6 +31,7 @@ public class MusicManager : MonoBehaviour {
 
 	void Awake () {
 
+		if (instance != null) { Destroy (instance.gameObject); }
 		instance = this; 	
 		DontDestroyOnLoad (instance);
 		
