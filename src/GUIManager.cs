@@ -74,13 +74,14 @@ public class GUIManager : MonoBehaviour {
 		gScore+=amount;
 		if (gScore<=0){gScore=0;}
 		while (true){
-			// Counts up only; once within one point of the total the exact score is shown and the
-			// loop ends.
+			// Counts up only; once within one point of the total the count takes the exact score,
+			// which is shown, and the loop ends.
 			if (scoreCount<(gScore-1)){
 				scoreCount -= (scoreCount-gScore)*.1f;
 				
 				txtScore.text = Mathf.Round(scoreCount).ToString();
-			}else if (scoreCount!=amount){
+			}else{
+				scoreCount=gScore;
 				txtScore.text=gScore.ToString();
 				break;
 			}
