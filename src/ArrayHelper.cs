@@ -73,7 +73,7 @@ public class ArrayHelper : MonoBehaviour {
 	
 	/// <summary>
 	/// Shuffles in place and returns the same array; each index is swapped with a random index
-	/// anywhere in it.
+	/// at or after it, so every order is equally likely.
 	/// </summary>
 	public static T[] ShuffleArray<T>(T[] genericArray){
 
@@ -82,8 +82,8 @@ public class ArrayHelper : MonoBehaviour {
 		for (int i = 0; i < genericArray.Length; i++) {
 
 			// Both arguments are ints, so the int overload is used and its exclusive max keeps the
-			// index within 0..Length-1.
-			itemToSwapPosition = Random.Range(0, genericArray.Length);
+			// index within i..Length-1.
+			itemToSwapPosition = Random.Range(i, genericArray.Length);
 			
 			T temp = genericArray[(int) itemToSwapPosition];
 			genericArray[(int) itemToSwapPosition] = genericArray[i];
