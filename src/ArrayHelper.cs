@@ -10,8 +10,6 @@ public class ArrayHelper : MonoBehaviour {
 	/// </summary>
 	public static List<Transform> SortTransformsList(List<Transform> arrayList){
 
-		List< Transform > arrayListSorted = arrayList;
-
 		//sort transforms
 		for (int i = 0; i < arrayList.Count-1; i++) {
 
@@ -24,15 +22,13 @@ public class ArrayHelper : MonoBehaviour {
 			}
 		}
 
-		return arrayListSorted;
+		return arrayList;
 	}
 	
 	/// <summary>
 	/// The same in-place name sort for textures; it returns the list it was given.
 	/// </summary>
 	public static List<Texture2D> SortTexturesList(List<Texture2D> arrayList){
-		
-		List< Texture2D > arrayListSorted = arrayList;
 		
 		//sort texture2Ds
 		for (int i = 0; i < arrayList.Count-1; i++) {
@@ -46,15 +42,13 @@ public class ArrayHelper : MonoBehaviour {
 			}
 		}
 		
-		return arrayListSorted;
+		return arrayList;
 	}
 
 	/// <summary>
 	/// Every element must be a Transform, or the cast throws InvalidCastException.
 	/// </summary>
 	public static ArrayList SortTransformsArrayList(ArrayList arrayList){
-
-		ArrayList arrayListSorted = arrayList;
 
 		//sort transforms
 		for (int i = 0; i < arrayList.Count-1; i++) {
@@ -68,7 +62,7 @@ public class ArrayHelper : MonoBehaviour {
 			}
 		}
 
-		return arrayListSorted;
+		return arrayList;
 	}
 	
 	/// <summary>
@@ -77,7 +71,7 @@ public class ArrayHelper : MonoBehaviour {
 	/// </summary>
 	public static T[] ShuffleArray<T>(T[] genericArray){
 
-		float itemToSwapPosition = 0;
+		int itemToSwapPosition = 0;
 
 		for (int i = 0; i < genericArray.Length; i++) {
 
@@ -85,8 +79,8 @@ public class ArrayHelper : MonoBehaviour {
 			// index within i..Length-1.
 			itemToSwapPosition = Random.Range(i, genericArray.Length);
 			
-			T temp = genericArray[(int) itemToSwapPosition];
-			genericArray[(int) itemToSwapPosition] = genericArray[i];
+			T temp = genericArray[itemToSwapPosition];
+			genericArray[itemToSwapPosition] = genericArray[i];
 			genericArray[i] = temp;
 		}
 
