@@ -205,7 +205,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	//move ui object using tween position
-	public void OnUITweenPosition(GameObject uiLabelGO, float delay, Vector2 fromPos, Vector2 toPos,
+	public void OnUITweenPosition(GameObject uiLabelGO, float duration, Vector2 fromPos, Vector2 toPos,
 	                                   float depth) {		
 		
 		TweenPosition tw = uiLabelGO.GetComponent<TweenPosition> ();
@@ -213,7 +213,7 @@ public class GameManager : MonoBehaviour {
 		if (tw != null) {
 			tw.from = new Vector3 (fromPos.x, fromPos.y, depth);
 			tw.to = new Vector3 (toPos.x, toPos.y, depth);
-			tw.duration = delay;
+			tw.duration = duration;
 			tw.Reset ();
 			tw.Play (true);
 		}

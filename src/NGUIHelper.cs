@@ -37,15 +37,15 @@ public class NGUIHelper : MonoBehaviour {
 	}
 
 	//move gameobject using tween position function
-	public static void OnUITweenPosition(GameObject uiWidget, float delay, 
+	public static void OnUITweenPosition(GameObject uiWidget, float duration, 
 	                                   Vector2 fromPos, Vector2 toPos) {
 
 		// The default depth of -1 fixes the z of both endpoints at -1.
-		OnUITweenPosition (uiWidget, delay, fromPos, toPos, -1);
+		OnUITweenPosition (uiWidget, duration, fromPos, toPos, -1);
 	}
 
 	//move gameobject using tween position function move using depth
-	public static void OnUITweenPosition(GameObject uiWidget, float delay, 
+	public static void OnUITweenPosition(GameObject uiWidget, float duration, 
 	                                   Vector2 fromPos, Vector2 toPos, float depth) {
 
 		TweenPosition tw = uiWidget.GetComponent<TweenPosition> ();
@@ -53,23 +53,22 @@ public class NGUIHelper : MonoBehaviour {
 		if (tw != null) {
 			tw.from = new Vector3 (fromPos.x, fromPos.y, depth);
 			tw.to = new Vector3 (toPos.x, toPos.y, depth);
-			// Despite its name, 'delay' sets the tween's duration, not a start delay.
-			tw.duration = delay;
+			tw.duration = duration;
 			tw.Reset ();
 			tw.Play (true);
 		}
 	}
 
 	//scale gameobject using tween scale
-	public static void OnUITweenScale(GameObject uiWidget, float delay, 
+	public static void OnUITweenScale(GameObject uiWidget, float duration, 
 	                                   Vector2 fromScale, Vector2 toScale) {
 
 		// The default depth of -1 makes the z scale of both endpoints -1.
-		OnUITweenScale (uiWidget, delay, fromScale, toScale, -1);
+		OnUITweenScale (uiWidget, duration, fromScale, toScale, -1);
 	}
 
 	//scale gameobject using tween scale function using depth
-	public static void OnUITweenScale(GameObject uiWidget, float delay, 
+	public static void OnUITweenScale(GameObject uiWidget, float duration, 
 	                                   Vector2 fromScale, Vector2 toScale, float depth) {
 		
 		TweenScale tw = uiWidget.GetComponent<TweenScale> ();
@@ -78,7 +77,7 @@ public class NGUIHelper : MonoBehaviour {
 			// depth becomes the z component of both scales.
 			tw.from = new Vector3 (fromScale.x, fromScale.y, depth);
 			tw.to = new Vector3 (toScale.x, toScale.y, depth);
-			tw.duration = delay;
+			tw.duration = duration;
 			tw.Reset ();
 			tw.Play (true);
 		}
